@@ -5,8 +5,12 @@ using System.Collections.Specialized;
 
 namespace PersonSvr
 {
-    public class PersonSvr : CInterface         //实现接口继承指定接口的所有方法
+    public partial class PersonSvr : CInterface         //实现接口继承指定接口的所有方法
     {
+        #region 抽象属性
+        /// <summary>
+        /// The message of the last failure; read it when a method returns false.
+        /// </summary>
         public override string ErrMsg
         {
             get
@@ -14,6 +18,10 @@ namespace PersonSvr
                 return errmsg;
             }
         }
+        /// <summary>
+        /// 1 once a failure came from a check of this class (a missing or malformed config.xml, an
+        /// empty id, a household rule); 0 until then.
+        /// </summary>
         public override int MsgType
         {
             get
@@ -21,6 +29,7 @@ namespace PersonSvr
                 return msgtype;
             }
         }
+        #endregion
         public MyDBOper.instance db = null;                    // 数据库操作类的对象
         private string errmsg = string.Empty;
         private int msgtype = 0;
@@ -37,7 +46,7 @@ namespace PersonSvr
             try
             {
                 string filename = "", content = "", dealkey = "";
-                filename = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + @"\config.xml";
+                filename = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "config.xml");
                 bool isExit = System.IO.File.Exists(filename);
                 if (!isExit)
                 {
@@ -84,6 +93,10 @@ namespace PersonSvr
         {
             return value == null ? "" : value.ToString().Replace("#", "");
         }
+        /// <summary>
+        /// The table is named "data" and holds the visible children of fatherID (codeid, codename),
+        /// ordered by codeid.
+        /// </summary>
         public override bool getArea(string fatherID, out DataTable dt)
         {
             try
@@ -141,6 +154,10 @@ namespace PersonSvr
                 return false;
             }
         }        
+        /// <summary>
+        /// Gives back an empty name rather than null, so callers can concatenate it without a null
+        /// check; an unknown id gives false.
+        /// </summary>
         public override bool getAreaName(string areaID, out string areaName)            //根据区域id获得其名称
         {
             DataTable dt = null;
@@ -204,6 +221,9 @@ namespace PersonSvr
                 return false;
             }
         }
+        /// <summary>
+        /// Returns the settings entry of that id, or null when there is none.
+        /// </summary>
         public override bool getAppConfig(string id, out Hashtable dataEntry)       //获取系统配置信息
         {
             string strSQL = "";
@@ -237,6 +257,9 @@ namespace PersonSvr
                 return false;
             }
         }
+        /// <summary>
+        /// Saves the entry under its "id", which comes back in id; an empty id is refused.
+        /// </summary>
         public override bool updateAppConfig(Hashtable updateDataEntry, out string id)
         {
             System.Data.DataTable dt = null;
@@ -318,6 +341,10 @@ namespace PersonSvr
                 return false;
             }
         }
+        /// <summary>
+        /// Hashtable reads give back the record's columns keyed by lower-case name, or null when no
+        /// record has that id.
+        /// </summary>
         public override bool getDepDataEntry(string dataID, out Hashtable dataEntry)                //获取科室数据条目
         {
             string sSql = "";
@@ -384,6 +411,10 @@ namespace PersonSvr
                 return false;
             }
         }
+        /// <summary>
+        /// billcode comes back as the saved record's key: the depid given, or a new GUID when it was
+        /// empty.
+        /// </summary>
         public override bool Depupdate(Hashtable updateDataEntry, out string id)                    //科室保存
         {
             System.Data.DataTable dt = null;
@@ -464,6 +495,9 @@ namespace PersonSvr
                 return false;
             }
         }
+        /// <summary>
+        /// Reports success for any billcode, including null or one that matches no record.
+        /// </summary>
         public override bool Depdelete(string id)                           //删除科室信息
         {
             string strSQL = "";
@@ -588,6 +622,11 @@ namespace PersonSvr
                 return false;
             }
         }
+        /// <summary>
+        /// Every get...DataEntry in this class follows this form: a fresh Hashtable of the record, or
+        /// null when no record matches dataID, and true unless the read fails. This one adds the
+        /// village and country above the person's area.
+        /// </summary>
         public override bool getDataEntry(string dataID, out Hashtable dataEntry)                //获取人员数据条目
         {
             string sSql = "";
@@ -622,6 +661,7 @@ namespace PersonSvr
             }
         }
 
+        #region 个人健康信息
         public override bool getInfoDataEntry(string dataID, out Hashtable dataEntry)                //获取基本信息数据条目
         {
             string sSql = "";
@@ -655,6 +695,9 @@ namespace PersonSvr
                 return false;
             }
         }
+        /// <summary>
+        /// Gives back the same "data" table as the other table reads, with the matching rows.
+        /// </summary>
         public override bool getInfoDataTable(string dataID, out System.Data.DataTable dt )                //获取基本信息数据条目
         {
             string sSql = "";
@@ -709,6 +752,14 @@ namespace PersonSvr
                 return false;
             }
         }
+        #endregion
+        #region 健康体检
+        /// <summary>
+        /// 1.2	健康体检
+        /// </summary>
+        /// <param name="dataID"></param>
+        /// <param name="dataEntry"></param>
+        /// <returns></returns>
         public override bool getTJMainDataEntry(string dataID, out Hashtable dataEntry)         // 获取个人体检列表中需要的基本信息数据条目
         {
             string sSql = "";
@@ -745,6 +796,13 @@ namespace PersonSvr
                 return false;
             }
         }
+        #endregion
+        #region 儿童
+        /// <summary>
+        /// The child, maternal, education, vaccination, infectious-disease and follow-up reads
+        /// below all follow the same rule: each call builds a new Hashtable, so two calls
+        /// never share one.
+        /// </summary>
         public override bool getChildNewDataEntry(string dataID, out Hashtable dataEntry)                //获取新生儿数据条目
         {
             string sSql = "";
@@ -1174,6 +1232,12 @@ namespace PersonSvr
                 return false;
             }
         }
+        #endregion
+        #region 主项目编辑
+        /// <summary>
+        /// The main-item reads take the id of the person's HRA00_01 record and give back its
+        /// fields under the record's own column names, in the form of the full reads.
+        /// </summary>
         public override bool getWomenCHMainDataEntry(string dataID, out Hashtable dataEntry)         //获取产后访视需要的基本信息数据条目
         {
             string sSql = "";
@@ -1624,6 +1688,11 @@ namespace PersonSvr
                 return false;
             }
         }
+        #endregion
+        /// <summary>
+        /// Saves a household archive entry; a new one gets its policyid from MyRulerSvr and must keep
+        /// the household rules of checkUpdateData.
+        /// </summary>
         public override bool update(Hashtable updateDataEntry, out string id)                       //健康档案保存
         {
             System.Data.DataTable dt = null;
@@ -1763,6 +1832,9 @@ namespace PersonSvr
                 return false;
             }
         }        
+        /// <summary>
+        /// Gives back id rather than billcode, keeping the same rule.
+        /// </summary>
         public override bool infoupdate(Hashtable updateDataEntry, out string id)                       //基本信息保存
         {
             System.Data.DataTable dt = null;
@@ -1866,6 +1938,9 @@ namespace PersonSvr
                 return false;
             }
         }        
+        /// <summary>
+        /// Same rule as infoupdate, for checkup records.
+        /// </summary>
         public override bool tjupdate(Hashtable updateDataEntry, out string id)                       //个人体检保存
         {
             System.Data.DataTable dt = null;
@@ -1968,6 +2043,11 @@ namespace PersonSvr
                 return false;
             }
         }        
+        /// <summary>
+        /// The update methods below save the fields of updateDataEntry and give back the record's key,
+        /// a new GUID when "id" is empty; the delete methods all return true for any key that matches
+        /// no record.
+        /// </summary>
         public override bool Childupdate(Hashtable updateDataEntry, out string id)                       //0-6保存
         {
             System.Data.DataTable dt = null;
@@ -3307,6 +3387,10 @@ namespace PersonSvr
                 return false;
             }
         }
+        /// <summary>
+        /// Every query method below builds its conditions from queryParams and gives back the
+        /// matching rows in a table named "data".
+        /// </summary>
         public override bool Infoquery(NameValueCollection queryParams, out System.Data.DataTable dt)  //基本信息查询
         {
             try
@@ -3627,6 +3711,10 @@ namespace PersonSvr
                 return false;
             }
         }
+        /// <summary>
+        /// ChildOnequery, ChildTwoquery and ChildThreequery give back the visits numbered 1 to 4,
+        /// 5 to 8 and 9, so the three keep their visits apart.
+        /// </summary>
         public override bool ChildThreequery(NameValueCollection queryParams, out System.Data.DataTable dt)     //0-6儿童第三次
         {
             try
@@ -4027,6 +4115,10 @@ namespace PersonSvr
                 return false;
             }
         }
+        /// <summary>
+        /// query lists archive entries; stat counts households and persons per county, town and
+        /// village; errAnalyse lists the entries that break the rule its flag names.
+        /// </summary>
         public override bool query(NameValueCollection queryParams, out System.Data.DataTable dt)     //健康档案查询
         {
             try
@@ -4350,6 +4442,10 @@ namespace PersonSvr
                 return false;
             }
         }
+        /// <summary>
+        /// With a flag that it does not know, dt comes back null; a caller that loops over the
+        /// result must check it.
+        /// </summary>
         public override bool errAnalyse(NameValueCollection queryParams, out System.Data.DataTable dt) //健康档案错误分析
         {
             string strSQL = "";
@@ -4410,6 +4506,9 @@ namespace PersonSvr
                 return false;
             }
         }
+        /// <summary>
+        /// Stores one row in the exception log, a column for each "@key" of param.
+        /// </summary>
         public override bool writeExLog(NameValueCollection param)                      //记录异常日志
         {
             try
@@ -4424,6 +4523,9 @@ namespace PersonSvr
                 return false;
             }
         }
+        /// <summary>
+        /// Same as writeExLog, in the operation log.
+        /// </summary>
         public override bool writeOperLog(NameValueCollection param)                    //记录操作日志
         {
             try
@@ -4490,6 +4592,9 @@ namespace PersonSvr
         }
         #endregion
 
+        /// <summary>
+        /// Closes the database connection that the constructor opened.
+        /// </summary>
         public override void Dispose()                                  //释放资源
         {
             Dispose(true);
