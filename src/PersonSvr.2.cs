@@ -3442,7 +3442,7 @@ namespace PersonSvr
                 }
                 if (queryParams["bxlx"] != null && queryParams["bxlx"] != "")
                 {
-                    strSQL = strSQL + " and HRA00_01_204= '" + sqlStr(queryParams["bxlx"]) + "'";
+                    strSQL = strSQL + " and HRA00_01_60114= '" + sqlStr(queryParams["bxlx"]) + "'";
                 }
                 if (queryParams["hjlx"] != null && queryParams["hjlx"] != "")
                 {
@@ -3522,7 +3522,7 @@ namespace PersonSvr
                 }
                 if (queryParams["policyid"] != null && queryParams["policyid"] != "")
                 {
-                    strSQL = strSQL + " and policyid= '" + sqlStr(queryParams["policyid"]) + "'";
+                    strSQL = strSQL + " and po.policyid= '" + sqlStr(queryParams["policyid"]) + "'";
                 }
                 if (queryParams["zjhm"] != null && queryParams["zjhm"] != "")
                 {
@@ -3586,7 +3586,7 @@ namespace PersonSvr
                 }
                 if (queryParams["policyid"] != null && queryParams["policyid"] != "")
                 {
-                    strSQL = strSQL + " and policyid= '" + sqlStr(queryParams["policyid"]) + "'";
+                    strSQL = strSQL + " and po.policyid= '" + sqlStr(queryParams["policyid"]) + "'";
                 }
                 if (queryParams["zjhm"] != null && queryParams["zjhm"] != "")
                 {
