@@ -4,7 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 if ! command -v pg_ctlcluster >/dev/null || ! command -v openssl >/dev/null; then
-    apt-get update && apt-get install -y postgresql openssl
+    apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y postgresql openssl
 fi
 read -r ver cluster _ < <(pg_lsclusters -h)
 pg_ctlcluster "$ver" "$cluster" status >/dev/null || pg_ctlcluster "$ver" "$cluster" start
