@@ -9,11 +9,6 @@ namespace PersonSvr.Tests
     /// <summary>Areas, departments, employees, dictionaries, settings and the two logs.</summary>
     public class BasicTests
     {
-        static string[] Column(DataTable dt, string name)
-        {
-            return dt.Rows.Cast<DataRow>().Select(r => r[name].ToString()).ToArray();
-        }
-
         [Fact]
         public void Area_ListsVisibleChildrenByCodeidAndNamesThem()
         {
@@ -24,7 +19,7 @@ namespace PersonSvr.Tests
             CInterface db = Fixture.Open();
             DataTable dt;
             Assert.True(db.getArea(root, out dt), db.ErrMsg);
-            Assert.Equal(new[] { a, b }.OrderBy(x => x, System.StringComparer.Ordinal), Column(dt, "codeid"));
+            Assert.Equal(new[] { a, b }.OrderBy(x => x, System.StringComparer.Ordinal), Fixture.Column(dt, "codeid"));
             string name;
             Assert.True(db.getAreaName(a, out name));
             Assert.Equal("甲乡", name);
@@ -52,8 +47,8 @@ namespace PersonSvr.Tests
             Assert.Equal(1, entry["visible"]);
             DataTable dt;
             Assert.True(list(out dt));
-            Assert.Contains(id, Column(dt, key));
-            Assert.DoesNotContain(hidden, Column(dt, key));
+            Assert.Contains(id, Fixture.Column(dt, key));
+            Assert.DoesNotContain(hidden, Fixture.Column(dt, key));
             Assert.True(delete(id));
             Assert.True(read(id, out entry));
             Assert.Null(entry);
@@ -83,8 +78,8 @@ namespace PersonSvr.Tests
             CInterface db = Fixture.Open();
             DataTable dt;
             Assert.True(db.getDictionary("Nation", out dt), db.ErrMsg);
-            Assert.Contains(shown, Column(dt, "codeid"));
-            Assert.DoesNotContain(hidden, Column(dt, "codeid"));
+            Assert.Contains(shown, Fixture.Column(dt, "codeid"));
+            Assert.DoesNotContain(hidden, Fixture.Column(dt, "codeid"));
             Assert.False(db.getDictionary("Nation where 1=1 --", out dt));
             Assert.Equal("表名不合法", db.ErrMsg);
             Assert.False(db.getDictionary("NoSuchTable", out dt));
@@ -100,8 +95,8 @@ namespace PersonSvr.Tests
             CInterface db = Fixture.Open();
             DataTable dt;
             Assert.True(db.getCodeType(type, out dt), db.ErrMsg);
-            Assert.Equal(new[] { "1", "2" }, Column(dt, "codeid"));
-            Assert.Equal(new[] { "甲", "乙" }, Column(dt, "codename"));
+            Assert.Equal(new[] { "1", "2" }, Fixture.Column(dt, "codeid"));
+            Assert.Equal(new[] { "甲", "乙" }, Fixture.Column(dt, "codename"));
             db.Dispose();
         }
 

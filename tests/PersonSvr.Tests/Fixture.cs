@@ -2,6 +2,7 @@ using System;
 using System.Collections.Specialized;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using Npgsql;
 using PersonSvr;
@@ -65,6 +66,11 @@ namespace PersonSvr.Tests
             string id = Unique("A");
             Sql("insert into area (codeid, codename, codefather, visible) values ($1, $2, $3, $4)", id, name, father, visible);
             return id;
+        }
+
+        public static string[] Column(DataTable dt, string name)
+        {
+            return dt.Rows.Cast<DataRow>().Select(r => r[name].ToString()).ToArray();
         }
 
         public static NameValueCollection Params(params string[] pairs)

@@ -31,11 +31,6 @@ namespace PersonSvr.Tests
                 policyid, medicareid, ismaster, hamlet);
         }
 
-        static string[] Column(DataTable dt, string name)
-        {
-            return dt.Rows.Cast<DataRow>().Select(r => r[name].ToString()).ToArray();
-        }
-
         [Fact]
         public void Update_IssuesIdsFromTheMedicareIdAndKeepsTheHouseholdRules()
         {
@@ -76,7 +71,7 @@ namespace PersonSvr.Tests
             string master = Save(db, m, "1", tree.hamlet);
             string second = Save(db, m, "0", tree.hamlet), third = Save(db, m, "0", tree.hamlet);
             Assert.True(db.delete(second), db.ErrMsg);
-            Assert.Equal(new[] { master, third }, Column(Fixture.Sql("select policyid from policyholder where medicareid = $1 order by policyid", m), "policyid"));
+            Assert.Equal(new[] { master, third }, Fixture.Column(Fixture.Sql("select policyid from policyholder where medicareid = $1 order by policyid", m), "policyid"));
             Assert.Equal(m + "04", Save(db, m, "0", tree.hamlet));
             Assert.True(db.delete(master), db.ErrMsg);
             Assert.Empty(Fixture.Sql("select policyid from policyholder where medicareid = $1", m).Rows);
@@ -95,17 +90,17 @@ namespace PersonSvr.Tests
             string other = Save(db, n, "1", near, "李大");
             DataTable dt;
             Assert.True(db.query(Fixture.Params("country", tree.country), out dt), db.ErrMsg);
-            Assert.Equal(new[] { master, member, other }.OrderBy(x => x), Column(dt, "个人编码").OrderBy(x => x));
+            Assert.Equal(new[] { master, member, other }.OrderBy(x => x), Fixture.Column(dt, "个人编码").OrderBy(x => x));
             Assert.True(db.query(Fixture.Params("village", tree.village, "hamlet", tree.hamlet), out dt), db.ErrMsg);
-            Assert.Equal(new[] { master, member }, Column(dt, "个人编码"));
-            Assert.Equal(new[] { "男", "女" }, Column(dt, "性别"));
-            Assert.Equal(new[] { "是", "否" }, Column(dt, "户主"));
+            Assert.Equal(new[] { master, member }, Fixture.Column(dt, "个人编码"));
+            Assert.Equal(new[] { "男", "女" }, Fixture.Column(dt, "性别"));
+            Assert.Equal(new[] { "是", "否" }, Fixture.Column(dt, "户主"));
             Assert.True(db.query(Fixture.Params("policytype", type), out dt), db.ErrMsg);
             Assert.Equal("农业", Assert.Single(dt.Rows.Cast<DataRow>())["人员类型"]);
             Assert.True(db.query(Fixture.Params("medicareid", m, "ismaster", "0"), out dt), db.ErrMsg);
-            Assert.Equal(new[] { member }, Column(dt, "个人编码"));
+            Assert.Equal(new[] { member }, Fixture.Column(dt, "个人编码"));
             Assert.True(db.query(Fixture.Params("country", tree.country, "pname", "大"), out dt), db.ErrMsg);
-            Assert.Equal(new[] { "王大", "李大" }.OrderBy(x => x), Column(dt, "姓名").OrderBy(x => x));
+            Assert.Equal(new[] { "王大", "李大" }.OrderBy(x => x), Fixture.Column(dt, "姓名").OrderBy(x => x));
             db.Dispose();
         }
 
@@ -163,7 +158,7 @@ namespace PersonSvr.Tests
             {
                 DataTable dt;
                 Assert.True(db.errAnalyse(Fixture.Params(pairs), out dt), db.ErrMsg);
-                return Column(dt, column);
+                return Fixture.Column(dt, column);
             }
             string[] flag0 = Found("医疗证号", "flag", "0");
             Assert.Contains(crowded, flag0);
