@@ -40,21 +40,16 @@ namespace PersonSvr.Tests
                 "birthday", "#" + p["hra00_01_301"] + "#", "birthdayend", (string)p["hra00_01_301"]);
         }
 
-        static string[] Ids(DataTable dt)
-        {
-            return dt.Rows.Cast<DataRow>().Select(r => r["cid"].ToString()).ToArray();
-        }
-
         static string[] Found(CInterface db, Query query, NameValueCollection filters)
         {
             DataTable dt;
             Assert.True(query(filters, out dt), db.ErrMsg);
-            return Ids(dt);
+            return Fixture.Column(dt, "cid");
         }
 
         /// <summary>
         /// Main read of a new person, saved back with the record's own fields, read, saved again
-        /// changed, found by its query and not with another hamlet, deleted, read again.
+        /// changed, found by its query and not with one filter changed, deleted, read again.
         /// </summary>
         static void Cycle(CInterface db, Save save, Read read, Read main, Query query, Func<string, bool> delete, string nameColumn,
             Hashtable fields, Func<Hashtable, NameValueCollection> filters = null, string missKey = "hamlet", string missValue = "没有这个")
