@@ -1739,7 +1739,7 @@ namespace PersonSvr
                     row = dt.NewRow();
                     dt.Rows.Add(row);
                 }
-                row["CodeGrade"] = 1;
+                if (updateDataEntry["codegrade"] == null) updateDataEntry["codegrade"] = 1;
                 for (int i = 0; i < dt.Columns.Count; i++)
                 {
                     if (updateDataEntry.ContainsKey(dt.Columns[i].ColumnName.ToLower()) && updateDataEntry[dt.Columns[i].ColumnName.ToLower()] != null)

@@ -45,6 +45,7 @@ namespace PersonSvr.Tests
             Assert.True(db.getDataEntry(master, out entry), db.ErrMsg);
             Assert.Equal(master, entry["mastercode"]);
             Assert.Equal(master, entry["familycode"]);
+            Assert.Equal(1, entry["codegrade"]);
             Assert.True(db.getDataEntry(member, out entry), db.ErrMsg);
             Assert.Equal("成员", entry["codename"]);
             Assert.Equal(master, entry["mastercode"]);
