@@ -2004,7 +2004,10 @@ namespace PersonSvr
                 row["ChPoint"] = "0";
                 db.BeginTrans();
                 strDel = "delete from HRC00_04 where id = '" + sqlStr(id) + "'";
-                db.ExcuteSql(strDel, null, null);
+                if (!db.ExcuteSql(strDel, null, null))
+                {
+                    throw new Exception(db.Errmsg);
+                }
                 if (!db.UpdateDB(strSQL, dt))
                 {
                     throw new Exception(db.Errmsg);
@@ -4598,7 +4601,7 @@ namespace PersonSvr
         public override void Dispose()                                  //释放资源
         {
             Dispose(true);
-            GC.SuppressFinalize(true);
+            GC.SuppressFinalize(this);
         }
         protected virtual void Dispose(bool disposing)                  //释放数据库连接
         {
