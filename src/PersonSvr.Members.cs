@@ -351,7 +351,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select * from dep where depid = '" + sqlStr(dataID) + "'";
+                sSql = "select * from dep where depid = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -384,7 +384,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select * from Employee where codeid = '" + sqlStr(dataID) + "'";
+                sSql = "select * from Employee where codeid = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -633,7 +633,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select policyholder.*,a2.codeid as village,a3.codeid as country from ((policyholder \r\n                        inner join area a1 on policyholder.area = a1.codeid ) \r\n                        inner join area a2 on a1.codefather = a2.codeid) inner join area a3 on a2.codefather = a3.codeid  where policyID = '" + sqlStr(dataID) + "'";
+                sSql = "select policyholder.*,a2.codeid as village,a3.codeid as country from ((policyholder \r\n                        inner join area a1 on policyholder.area = a1.codeid ) \r\n                        inner join area a2 on a1.codefather = a2.codeid) inner join area a3 on a2.codefather = a3.codeid  where policyID = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -668,7 +668,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select * from HRA00_01 where id = '" + sqlStr(dataID) + "'";
+                sSql = "select * from HRA00_01 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -704,7 +704,7 @@ namespace PersonSvr
             try
             {
                 dt = null;
-                sSql = sSql = "select * from HRA00_01 where id = '" + sqlStr(dataID) + "'";
+                sSql = "select * from HRA00_01 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -725,7 +725,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select * from HRC00_04 where id = '" + sqlStr(dataID) + "'";
+                sSql = "select * from HRC00_04 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -766,7 +766,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = @"select policyid, HRA00_01_201 as HRC00_04_002 , HRA00_01_302 as HRC00_04_004, 
+                sSql = @"select policyid, HRA00_01_201 as HRC00_04_002 , HRA00_01_302 as HRC00_04_004, 
                                      HRA00_01_301 as HRC00_04_003 ,HRA00_01_314 as HRC00_04_007,
                                      HRA00_01_203 as HRC00_04_005 ,HRA00_01_204 as HRC00_04_006 
                                      from HRA00_01 where id = '" + sqlStr(dataID) + "'";
@@ -809,7 +809,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select * from HRB01_11 where id = '" + sqlStr(dataID) + "'";
+                sSql = "select * from HRB01_11 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -842,7 +842,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select * from HRB01_12 where id = '" + sqlStr(dataID) + "'";
+                sSql = "select * from HRB01_12 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -875,7 +875,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select * from HRB02_70 where id = '" + sqlStr(dataID) + "'";
+                sSql = "select * from HRB02_70 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -908,7 +908,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select * from HRB02_71 where id = '" + sqlStr(dataID) + "'";
+                sSql = "select * from HRB02_71 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -941,7 +941,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select * from HRB02_72 where id = '" + sqlStr(dataID) + "'";
+                sSql = "select * from HRB02_72 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -974,7 +974,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select * from HRB02_73 where id = '" + sqlStr(dataID) + "'";
+                sSql = "select * from HRB02_73 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -1007,7 +1007,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select * from Education where id = '" + sqlStr(dataID) + "'";
+                sSql = "select * from Education where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -1040,7 +1040,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select * from HRB03_01 where id = '" + sqlStr(dataID) + "'";
+                sSql = "select * from HRB03_01 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -1073,7 +1073,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select * from HRB03_02 where id = '" + sqlStr(dataID) + "'";
+                sSql = "select * from HRB03_02 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -1106,7 +1106,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select * from HRB04_04_02 where id = '" + sqlStr(dataID) + "'";
+                sSql = "select * from HRB04_04_02 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -1172,7 +1172,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select * from HRB04_02 where id = '" + sqlStr(dataID) + "'";
+                sSql = "select * from HRB04_02 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -1205,7 +1205,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = "select * from HRB04_01 where id = '" + sqlStr(dataID) + "'";
+                sSql = "select * from HRB04_01 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -1244,7 +1244,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = @"select policyid, HRA00_01_201 as HRB02_04_002 
+                sSql = @"select policyid, HRA00_01_201 as HRB02_04_002 
                                      from HRA00_01 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
@@ -1278,7 +1278,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = @"select policyid, HRA00_01_201 as HRB02_04_002 
+                sSql = @"select policyid, HRA00_01_201 as HRB02_04_002 
                                      from HRA00_01 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
@@ -1312,7 +1312,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = @"select policyid, HRA00_01_201 as HRB02_04_002 
+                sSql = @"select policyid, HRA00_01_201 as HRB02_04_002 
                                      from HRA00_01 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
@@ -1346,7 +1346,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = @"select policyid, HRA00_01_201 as HRB02_04_002 
+                sSql = @"select policyid, HRA00_01_201 as HRB02_04_002 
                                      from HRA00_01 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
@@ -1380,7 +1380,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = @"select policyid, HRA00_01_201 as HRB01_11_002, HRA00_01_302 as HRB01_11_003,HRA00_01_301 as HRB01_11_004,
+                sSql = @"select policyid, HRA00_01_201 as HRB01_11_002, HRA00_01_302 as HRB01_11_003,HRA00_01_301 as HRB01_11_004,
                                      HRA00_01_306 as HRB01_11_013,HRA00_01_307 as HRB01_11_014,HRA00_01_308 as HRB01_11_015,HRA00_01_309 as HRB01_11_016,
                                      HRA00_01_310 as HRB01_11_017
                                      from HRA00_01 where id = '" + sqlStr(dataID) + "'";
@@ -1416,7 +1416,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = @"select policyid, HRA00_01_201 as HRB01_11_002 
+                sSql = @"select policyid, HRA00_01_201 as HRB01_11_002 
                                      from HRA00_01 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
@@ -1450,7 +1450,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = @"select policyid, HRA00_01_201 as HRB01_11_002 
+                sSql = @"select policyid, HRA00_01_201 as HRB01_11_002 
                                      from HRA00_01 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
@@ -1484,7 +1484,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = @"select policyid, HRA00_01_201 as HRB03_01_002,HRA00_01_302 as HRB03_01_004,
+                sSql = @"select policyid, HRA00_01_201 as HRB03_01_002,HRA00_01_302 as HRB03_01_004,
                                      HRA00_01_301 as HRB03_01_003,HRA00_01_204 as HRB03_01_005
                                      from HRA00_01 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
@@ -1519,7 +1519,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = @"select policyid, HRA00_01_201 as HRB03_02_003,HRA00_01_302 as HRB03_02_007,
+                sSql = @"select policyid, HRA00_01_201 as HRB03_02_003,HRA00_01_302 as HRB03_02_007,
                                      HRA00_01_301 as HRB03_02_008,HRA00_01_204 as HRB03_02_006
                                      from HRA00_01 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
@@ -1554,7 +1554,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = @"select policyid, HRA00_01_201 as HRB04_04_003,HRA00_01_302 as HRB04_04_004,
+                sSql = @"select policyid, HRA00_01_201 as HRB04_04_003,HRA00_01_302 as HRB04_04_004,
                                      HRA00_01_204 as HRB04_04_006
                                      from HRA00_01 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
@@ -1589,9 +1589,9 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = @"select policyid, HRA00_01_201 as HRB04_04_003,HRA00_01_302 as HRB04_04_004,
+                sSql = @"select policyid, HRA00_01_201 as HRB04_04_003,HRA00_01_302 as HRB04_04_004,
                                      HRA00_01_204 as HRB04_04_006
-                                     from HRA00_01 where id = '" + sqlStr(dataID) + "'"; ;
+                                     from HRA00_01 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
@@ -1624,7 +1624,7 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = @"select policyid, HRA00_01_201 as HRB04_02_003,HRA00_01_302 as HRB04_02_004,
+                sSql = @"select policyid, HRA00_01_201 as HRB04_02_003,HRA00_01_302 as HRB04_02_004,
                                HRA00_01_204 as HRB04_02_006
                                from HRA00_01 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
@@ -1659,9 +1659,9 @@ namespace PersonSvr
             try
             {
                 System.Data.DataTable dt = null;
-                sSql = sSql = @"select policyid, HRA00_01_201 as HRB04_01_003,HRA00_01_302 as HRB04_01_004,
+                sSql = @"select policyid, HRA00_01_201 as HRB04_01_003,HRA00_01_302 as HRB04_01_004,
                                      HRA00_01_204 as HRB04_01_006
-                                     from HRA00_01 where id = '" + sqlStr(dataID) + "'"; ;
+                                     from HRA00_01 where id = '" + sqlStr(dataID) + "'";
                 if (!db.ExeSqlDataTable(sSql, null, null, out dt))
                 {
                     throw new ApplicationException(db.Errmsg);
