@@ -45,7 +45,7 @@ namespace PersonSvr
         {
             try
             {
-                string filename = "", content = "", dealkey = "";
+                string filename = "", dealkey = "";
                 filename = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "config.xml");
                 bool isExit = System.IO.File.Exists(filename);
                 if (!isExit)
@@ -69,7 +69,7 @@ namespace PersonSvr
                         this.connStr = this.connStr.Replace(pwdtmp, pwdenc);
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     msgtype = 1;
                     throw new Exception("config配置文件格式有问题");
@@ -501,13 +501,10 @@ namespace PersonSvr
         public override bool Depdelete(string id)                           //删除科室信息
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from dep where depid = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -603,13 +600,10 @@ namespace PersonSvr
         public override bool Employeedelete(string id)                           //删除员工信息
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from Employee where codeid = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -1799,7 +1793,6 @@ namespace PersonSvr
             string strSQL = "";
             System.Data.DataTable dt = null;
             string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 //判断户主中是否存在该id
@@ -1819,7 +1812,7 @@ namespace PersonSvr
                     strSQL = "delete from policyholder where policyID = '" + sqlStr(id) + "'";
                 }
 
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -1919,13 +1912,10 @@ namespace PersonSvr
         public override bool infodelete(string id)                           //删除基本信息
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from HRA00_01 where id = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -2027,13 +2017,10 @@ namespace PersonSvr
         public override bool tjdelete(string id)                           //删除个人体检信息
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from HRC00_04 where id = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -2135,13 +2122,10 @@ namespace PersonSvr
         public override bool Childdelete(string id)                           //删除0-6信息
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from HRB01_12 where id = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -2238,13 +2222,10 @@ namespace PersonSvr
         public override bool ChildNewdelete(string id)                           //删除新生儿信息
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from HRB01_11 where id = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -2341,13 +2322,10 @@ namespace PersonSvr
         public override bool WomenOnedelete(string id)                           //删除产前一信息
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from HRB02_70 where id = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -2444,13 +2422,10 @@ namespace PersonSvr
         public override bool WomenTwodelete(string id)                           //删除产前二信息
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from HRB02_71 where id = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -2547,13 +2522,10 @@ namespace PersonSvr
         public override bool WomenCHdelete(string id)                           //删除产后访视信息
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from HRB02_72 where id = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -2650,13 +2622,10 @@ namespace PersonSvr
         public override bool WomenCH42delete(string id)                           //删除产后42天信息
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from HRB02_73 where id = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -2753,13 +2722,10 @@ namespace PersonSvr
         public override bool Edudelete(string id)                           //宣传活动删除
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from Education where id = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -2856,13 +2822,10 @@ namespace PersonSvr
         public override bool Vacdelete(string id)                           //接种删除
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from HRB03_01 where id = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -2959,13 +2922,10 @@ namespace PersonSvr
         public override bool Infdelete(string id)                           //传染病删除
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from HRB03_02 where id = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -3062,13 +3022,10 @@ namespace PersonSvr
         public override bool MindInfodelete(string id)                           //精神删除
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from HRB04_04_02 where id = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -3165,13 +3122,10 @@ namespace PersonSvr
         public override bool Minddelete(string id)                           //精神回访删除
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from HRB04_04_01 where id = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -3268,13 +3222,10 @@ namespace PersonSvr
         public override bool Diadelete(string id)                           //糖尿病删除
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from HRB04_02 where id = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -3371,13 +3322,10 @@ namespace PersonSvr
         public override bool Hypdelete(string id)                           //高血压删除
         {
             string strSQL = "";
-            System.Data.DataTable dt = null;
-            string medicareid = "";
-            NameValueCollection myParas = null;
             try
             {
                 strSQL = "delete from HRB04_01 where id = '" + sqlStr(id) + "'";
-                if (!db.ExcuteSql(strSQL, myParas))
+                if (!db.ExcuteSql(strSQL, null))
                 {
                     throw new Exception(db.Errmsg);
                 }
@@ -4452,7 +4400,6 @@ namespace PersonSvr
         public override bool errAnalyse(NameValueCollection queryParams, out System.Data.DataTable dt) //健康档案错误分析
         {
             string strSQL = "";
-            string strOrderBy = "";
             try
             {
                 dt = null;
