@@ -45,10 +45,10 @@ namespace PersonSvr
         {
             try
             {
-                string filename = "", dealkey = "";
+                string filename = "", dbKey = "";
                 filename = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "config.xml");
-                bool isExit = System.IO.File.Exists(filename);
-                if (!isExit)
+                bool isExist = System.IO.File.Exists(filename);
+                if (!isExist)
                 {
                     msgtype = 1;
                     throw new Exception("配置文件'" + filename + "'不存在");
@@ -59,14 +59,14 @@ namespace PersonSvr
                     xmldoc.Load(filename);
                     this.connStr = xmldoc.SelectSingleNode("/config/dbConnStr").InnerText.Trim();
                     this.dbType = xmldoc.SelectSingleNode("/config/dbType").InnerText.Trim();
-                    dealkey = xmldoc.SelectSingleNode("/config/dbKey").InnerText.Trim();
+                    dbKey = xmldoc.SelectSingleNode("/config/dbKey").InnerText.Trim();
                     if (this.connStr.IndexOf("Password") != -1)
                     {
-                        string tmpStr = "", pwdtmp = "", pwdenc = "";
-                        tmpStr = this.connStr.Substring(this.connStr.IndexOf("Password"));
-                        pwdtmp = tmpStr.Substring(tmpStr.IndexOf("=") + 1);
-                        pwdenc = CommonSvr.Common.decrypt(pwdtmp, dealkey, true);
-                        this.connStr = this.connStr.Replace(pwdtmp, pwdenc);
+                        string pwdPart = "", encryptedPwd = "", decryptedPwd = "";
+                        pwdPart = this.connStr.Substring(this.connStr.IndexOf("Password"));
+                        encryptedPwd = pwdPart.Substring(pwdPart.IndexOf("=") + 1);
+                        decryptedPwd = CommonSvr.Common.decrypt(encryptedPwd, dbKey, true);
+                        this.connStr = this.connStr.Replace(encryptedPwd, decryptedPwd);
                     }
                 }
                 catch (Exception)
